@@ -27,7 +27,6 @@ public class Player_Animate : MonoBehaviour {
 	}	
 
     public void Update () {
-        // All three branches assign Player_step1, so only that clip is ever played.
         if (iSoundWalk == 0)
         {
             audio.clip = Player_step1;
@@ -37,12 +36,12 @@ public class Player_Animate : MonoBehaviour {
         {
             if (iSoundWalk == 1)
             {
-                audio.clip = Player_step1;
+                audio.clip = Player_step2;
                 iSoundWalk = 2;
             }
             else if (iSoundWalk == 2)
             {
-                audio.clip = Player_step1;
+                audio.clip = Player_step3;
                 iSoundWalk = 0;
             }
         }
