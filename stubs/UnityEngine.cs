@@ -264,7 +264,7 @@ namespace UnityEngine
 		public void Stop() { isPlaying = false; }
 	}
 
-	public enum WrapMode { Default, Once, Loop, PingPong, ClampForever }
+	public enum WrapMode { Default, Loop, ClampForever }
 	public enum PlayMode { StopSameLayer, StopAll }
 
 	public class AnimationState { public int layer; public float speed = 1; public WrapMode wrapMode; }
@@ -409,8 +409,8 @@ namespace UnityEngine
 		public static float Range(float min, float max) { return min + (max - min) * generator.Next((1 << 24) + 1) / (float)(1 << 24); }
 	}
 
-	public enum KeyCode { None, Space, B, M, N, R, LeftArrow, RightArrow, LeftAlt }
-	public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
+	public enum KeyCode { Space, B, M, N, R, LeftArrow, RightArrow, LeftAlt }
+	public enum TouchPhase { Began, Stationary }
 
 	public struct Touch { public TouchPhase phase; public Vector2 position; }
 
