@@ -23,7 +23,7 @@ public class guipick : MonoBehaviour {
 		    
 		        // Compares the touch with the mouse position, since the touch position is never
 		        // checked.
-		        if (Rect.Contains(Input.mousePosition))
+		        if (Rect.Contains(new Vector2(Input.mousePosition.x, Screen.height - Input.mousePosition.y)))
         if(Input.touchCount > 0)
 		        if (Input.GetTouch(0).phase == TouchPhase.Began) {
             

@@ -290,6 +290,10 @@ public class GameTests
 		Start(scene: 1);
 		Frames(1);
 		Assert.Equal(new[] { "test_modeScreen 480x320", "Button Rect" }, Engine.screen);
+		GameObject.Find("test mode").GetComponent<guipick>().Height = 2;
+		Engine.Touch(10, 10, 1);
+		Frames(2);
+		Assert.Null(GameObject.Find("Player"));
 		Engine.Touch(10, 300, 1);
 		Frames(1);
 		Frames(1);
