@@ -53,6 +53,7 @@ if(MenuAnimate.room_main == 1){
 // repeating every frame.
 if(refresh_level == 0){
 GameOver();
+spawnRate = 4.5f;
 refresh_level = 1;
 }
 	

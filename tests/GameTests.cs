@@ -201,6 +201,10 @@ public class GameTests
 		Assert.Equal(1, scores.thisLevel);
 		Assert.Equal(0, scores._allScores);
 		Assert.Equal(0, Player.position.x);
+		Until(() => Zombies.Length == 1);
+		float firstSpawn = Time.time;
+		Until(() => Zombies.Length == 2);
+		Assert.Equal(4.5f, Time.time - firstSpawn, 1);
 		Until(() => MenuAnimate.room_main == 2);
 		Frames(1, KeyCode.M);
 		Frames(1);
