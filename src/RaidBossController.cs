@@ -12,7 +12,7 @@ public class RaidBossController : MonoBehaviour
     public AudioClip DeadSound = null; //перс , когда упал
 
     /// <summary>
-    /// Ensures the death sound starts only once per object, since state 4 runs every frame.
+    /// Ensures the death sound starts only once per knockdown, since state 4 runs every frame.
     /// </summary>
     private bool dead_playing = false;
     /* 0 -  вектор на добега игрока + походочка
@@ -200,6 +200,7 @@ public class RaidBossController : MonoBehaviour
             else
             {
                 damages = 1;
+                dead_playing = false;
                 StatusBot = 10;
             }
             
