@@ -28,7 +28,7 @@ public class CameraMover : MonoBehaviour
 	public virtual void Update ()
 	{	
 		
-			if (myVGA.x != Screen.width && myVGA.y != Screen.height )
+			if (myVGA.x != Screen.width || myVGA.y != Screen.height )
 				{
 				setHeidht = 0;
 				myVGA.x = Screen.width;
