@@ -191,8 +191,8 @@ public class ControllJava : MonoBehaviour
                     }
                     break;
                 case 1:
-                    transform.Translate(0, 0, 1.2f);
                     transform.rotation = Quaternion.Euler(0, -90, 0);
+                    transform.Translate(0, 0, 1.2f);
                     int pos_on_Z = -7;
                     Vector3 v = transform.position;
                     v.z = pos_on_Z;
