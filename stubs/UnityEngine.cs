@@ -111,7 +111,7 @@ namespace UnityEngine
 					for (var t = pair.Key.GetType(); t != typeof(Component); t = t.BaseType)
 						foreach (var f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
 						{
-							if (f.IsNotSerialized) continue;
+							if (f.IsDefined(typeof(NonSerializedAttribute), false)) continue;
 							var v = f.GetValue(pair.Key);
 							Object copy;
 							f.SetValue(pair.Value, v is Object && map.TryGetValue((Object)v, out copy) ? copy : v);
