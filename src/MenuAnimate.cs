@@ -40,7 +40,7 @@ public Texture2D gameOverTexture;
 
 
 
-public float timeMirghani; 
+public float timeBlink; 
 private float size_add;
 
 public int privScores;
@@ -143,13 +143,13 @@ lastScores = (int)PlayerPrefs.GetFloat("myScores");
 
 
 // Toggles the New Game button between shown and hidden every 0.8 seconds to make it blink.
-if(!(timeMirghani >= 0)){ 
-timeMirghani = 0.8f;
+if(!(timeBlink >= 0)){ 
+timeBlink = 0.8f;
 if(size_add == 0)
 size_add = 1;
 else
 size_add = 0; 
-} else { timeMirghani -=1* Time.deltaTime; }
+} else { timeBlink -=1* Time.deltaTime; }
 
 		 
  		 GUI.DrawTexture(new Rect(windowPosition.x,windowPosition.y,Screen.width,Screen.height), background_image ); 

@@ -163,9 +163,9 @@ public class RaidBossController : MonoBehaviour
         }
         else
         {
-            // Any boss that is not down sets the shared cZombies.SenSeless flag each frame; it is
+            // Any boss that is not down sets the shared cZombies.BossIsUp flag each frame; it is
             // cleared again on reset below.
-            cZombies.SenSeless = 1;
+            cZombies.BossIsUp = 1;
         }
 
         // Falling in state 4 or 5 eventually drops the boss below y = -75; that is the knockdown
@@ -186,7 +186,7 @@ public class RaidBossController : MonoBehaviour
             // faster.
             agres = agres + 1;
             upItsDeadTime = 10;
-            cZombies.SenSeless = 0;
+            cZombies.BossIsUp = 0;
             // Renaming clears the "dead_zomb" branch so no further damage is applied until the
             // boss is marked down again.
             transform.name = "Zombie";

@@ -34,7 +34,7 @@ public	Texture2D[] skinsMonsters;
 	[System.NonSerialized]
 	public static int refresh_level;
 	[System.NonSerialized]
-	public static int  SenSeless;
+	public static int  BossIsUp;
 	
 
 	void Start () {
@@ -76,8 +76,8 @@ if(!(CreateMobsTime >0)){
 	
 	int randomMonsters = Random.Range(0, skinsMonsters.Length); 
 
-	GameObject tatak = (GameObject)Instantiate(Zombie_One , transform.position, Quaternion.identity); 
-  	tatak.SendMessage("changeSkin",skinsMonsters[randomMonsters]);
+	GameObject zombie = (GameObject)Instantiate(Zombie_One , transform.position, Quaternion.identity); 
+  	zombie.SendMessage("changeSkin",skinsMonsters[randomMonsters]);
 	nextZombieTime = Time.time + spawnRate;
 			// Interval shrinks 2% per spawn and never drops below 0.3s, e.g. 4.5 becomes 4.41 then
 			// 4.32.
@@ -98,7 +98,7 @@ CreateMobs --;
  
  
 // Requires exact equality; if kills overshoot MobsEndLevel the level never advances.
-if(MobsEndLevel == scores._KillsLevel && SenSeless == 0) //следущий уровень
+if(MobsEndLevel == scores._KillsLevel && BossIsUp == 0) //следущий уровень
 {
 scores._nextLevel();
 			// Level n gets n+5 zombies, e.g. level 3 spawns 8.
@@ -188,7 +188,7 @@ MenuAnimate.room_main = 1;
  	Destroy (gos[i]);  
  
 //restart vars
-SenSeless = 0;
+BossIsUp = 0;
 scores._allScores = 0; 
 scores._allKills = 0;
 

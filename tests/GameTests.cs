@@ -336,10 +336,10 @@ public class GameTests
 		Frames(1);
 		Assert.Equal(1, scores.thisLevel);
 		scores._KillsLevel = 5;
-		cZombies.SenSeless = 1;
+		cZombies.BossIsUp = 1;
 		Frames(1);
 		Assert.Equal(1, scores.thisLevel);
-		cZombies.SenSeless = 0;
+		cZombies.BossIsUp = 0;
 		Frames(1);
 		Assert.Equal(2, scores.thisLevel);
 	}
