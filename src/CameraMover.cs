@@ -53,10 +53,9 @@ public class CameraMover : MonoBehaviour
 						frame.x = 0;
 						frame.y = 0;
 
-						var resetX = 0;
 						var resetPos = transform.position;
-resetPos.x = resetX;
-transform.position = resetPos;
+						resetPos.x = 0;
+						transform.position = resetPos;
 					}
 				
 				setHeidht = 1;
@@ -69,10 +68,9 @@ transform.position = resetPos;
 				// camera moves to 10, and at 15 it stays where it is.
 				if (!(playerX >= frame.x || playerX <= frame.y ))
 					{
-						var followX = playerX;
 						var followPos = transform.position;
-followPos.x = followX;
-transform.position = followPos;
+						followPos.x = playerX;
+						transform.position = followPos;
 					}
 			}
 }

@@ -193,9 +193,8 @@ public class ControllJava : MonoBehaviour
                 case 1:
                     transform.rotation = Quaternion.Euler(0, -90, 0);
                     transform.Translate(0, 0, 1.2f);
-                    int pos_on_Z = -7;
                     Vector3 v = transform.position;
-                    v.z = pos_on_Z;
+                    v.z = -7;
                     transform.position = v;
                     AnimSkin.SendMessage("Anim_Run");
                     break;
@@ -203,9 +202,8 @@ public class ControllJava : MonoBehaviour
                     transform.rotation = Quaternion.Euler(0, 90, 0);
                     transform.Translate(0, 0, 1.2f);
 
-                    int pos_on_Z2 = -7;
                     Vector3 v2 = transform.position;
-                    v2.z = pos_on_Z2;
+                    v2.z = -7;
                     transform.position = v2;
 
 
@@ -215,7 +213,7 @@ public class ControllJava : MonoBehaviour
                     transform.rotation = Quaternion.Euler(0, 180, 0);
                     // One brick per press: status_move and StatusKirpich are reset right away, so
                     // the next frame does not spawn another.
-                    Transform brickObject = (Transform)Instantiate(BrickObject, _spawnPoint.transform.position, _spawnPoint.transform.rotation);
+                    Instantiate(BrickObject, _spawnPoint.transform.position, _spawnPoint.transform.rotation);
                     status_move = 0;
                     StatusKirpich = 0;
                 break;

@@ -49,34 +49,32 @@ public class MapChanger : MonoBehaviour
 			change_of = Random.Range(1, 4);
 			change_of_weather = Random.Range(1, 4);
 
-			var weather = change_of_weather;
-			if (weather == 1)
+			if (change_of_weather == 1)
 				{
 					light_top.light.color = blueColorLight;
 				} else
-			if (weather == 2)
+			if (change_of_weather == 2)
 				{
 					light_top.light.color = param_mapColorLight;
 				} else
-			if (weather == 3)
+			if (change_of_weather == 3)
 				{
 					light_top.light.color = Light6_9;
 				}		
 
 			//// FOR_CHANGER
 		
-			var mapStyle = change_of;
-			if (mapStyle == 1)
+			if (change_of == 1)
 					{	
 						background_texture.renderer.material = Level1_3B;
 						Wall_texture.renderer.material = Level1_3W;
 					} else
-			if (mapStyle == 2)
+			if (change_of == 2)
 					{	
 						background_texture.renderer.material = Level4_6B;
 						Wall_texture.renderer.material = Level4_6W;
 					} else
-			if (mapStyle == 3)
+			if (change_of == 3)
 					{	
 						background_texture.renderer.material = Level6_9B;
 						Wall_texture.renderer.material = Level6_9W;

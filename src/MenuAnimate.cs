@@ -149,7 +149,7 @@ if(size_add == 0)
 size_add = 1;
 else
 size_add = 0; 
-} else { timeBlink -=1* Time.deltaTime; }
+} else { timeBlink -= Time.deltaTime; }
 
 		 
  		 GUI.DrawTexture(new Rect(windowPosition.x,windowPosition.y,Screen.width,Screen.height), background_image ); 
@@ -186,7 +186,7 @@ if(!(timeOpenNewGame >=0)){
 		 }
 		 
 
-} else { timeOpenNewGame -=1* Time.deltaTime; }
+} else { timeOpenNewGame -= Time.deltaTime; }
 
 		} else if(room_main == 3){ 
 		 
@@ -207,7 +207,7 @@ if(!(timeOpenNewGame >=0)){timeOpenNewGame = 0;
 		     RaidBoss.RaidMode = 0;
 		 } 
 		 
-} else { timeOpenNewGame -=1* Time.deltaTime; }
+} else { timeOpenNewGame -= Time.deltaTime; }
 
 		 GUI.Label(new Rect(windowPosition.x+Screen.width/2-190, windowPosition.y+Screen.height/2-110, 260,260), BossIcon);  
 		 GUI.Label(new Rect(windowPosition.x+Screen.width/2+30, windowPosition.y+Screen.height/2-110, 260,260), NormalMode);  
@@ -219,15 +219,12 @@ if(!(timeOpenNewGame >=0)){timeOpenNewGame = 0;
  		  GUI.DrawTexture(new Rect(windowPosition.x,windowPosition.y-GOtimeMove,Screen.width,Screen.height), gameOverTexture ); 
 	
 		// Buttons rise from y=-1.6 at GOtimeMove 800 to y=0 at 0 (800/250/2=1.6).
-		float getPição= -GOtimeMove/250/2;
-
 		Vector3 returnPos = RETURN_tuch.transform.position;
-		returnPos.y = getPição;
+		returnPos.y = -GOtimeMove/250/2;
 		RETURN_tuch.transform.position = returnPos;
 		
-		float getPição2= -GOtimeMove/250/2;
 		Vector3 backMenuPos = BACKMENU_tuch.transform.position;
-		backMenuPos.y = getPição2;
+		backMenuPos.y = -GOtimeMove/250/2;
 		BACKMENU_tuch.transform.position = backMenuPos;
 		 
 		 

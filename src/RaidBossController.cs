@@ -178,8 +178,7 @@ public class RaidBossController : MonoBehaviour
 
             Vector3 v = transform.position;
             // Lifting the boss back to -60 keeps this branch from running again on the next frame.
-            int y = -60;
-            v.y = y;
+            v.y = -60;
             transform.position = v;
 
             // Each knockdown raises agres, which makes the recomputed Speed in state 10 a little
@@ -240,14 +239,12 @@ public class RaidBossController : MonoBehaviour
                     // 10 must therefore evaluate to a float.
                     transform.Translate(0, (float)Speed, 0);
                     transform.rotation = Quaternion.Euler(0, 0, 0);
-                    float touchYpos = transform.position.y;
-                    float touchXpos = transform.position.x;
 
                     // At y above 28 the boss snaps to y = 30 and z = -10, the player's floor, and
                     // starts chasing.
-                    if (!(touchYpos <= 28))
+                    if (!(transform.position.y <= 28))
                     {
-                        transform.position = new Vector3(touchXpos, 30, -10);
+                        transform.position = new Vector3(transform.position.x, 30, -10);
                         StatusBot = 2;
                     }
                     break;
@@ -280,9 +277,8 @@ public class RaidBossController : MonoBehaviour
 
                 if (!(distance <= 4))
                 {
-                    float pos_on_X = transform.position.x + 0.5f;
                     Vector3 v = transform.position;
-                    v.x=pos_on_X;
+                    v.x = v.x + 0.5f;
                     transform.position = v; 
                     transform.rotation = Quaternion.Euler(0, 90, 0);
                 }
@@ -290,9 +286,8 @@ public class RaidBossController : MonoBehaviour
                 {
                     if (!(distance >= -4))
                     {
-                        float pos_on_X = transform.position.x - 0.5f;
                         Vector3 v = transform.position;
-                        v.x = pos_on_X;
+                        v.x = v.x - 0.5f;
                         transform.position = v;
                         transform.rotation = Quaternion.Euler(0, -90, 0);
                     }
@@ -322,16 +317,13 @@ public class RaidBossController : MonoBehaviour
 
                     //Вывести за начало на 2д плоскость
 
-                    int pos_on_Z = -23;
                     Vector3 v = transform.position;
-                    v.z = pos_on_Z;
+                    v.z = -23;
                     transform.position = v;
                     // Sinks 1 unit per frame, so from y = 30 it takes about 105 frames to pass y =
                     // -75 and trigger the reset.
-                    float afterPos = transform.position.y - 1.0f;
-
                     Vector3 vset = transform.position;
-                    vset.y = afterPos;
+                    vset.y = vset.y - 1.0f;
                     transform.position = vset;
 
                     transform.rotation = Quaternion.Euler(new Vector3(-40, 0, 0));
@@ -340,7 +332,7 @@ public class RaidBossController : MonoBehaviour
                     {
 
                         audio.clip = DeadSound;
-                        audio.volume = Random.Range(0.4f, 0.9f); ;
+                        audio.volume = Random.Range(0.4f, 0.9f);
                         // Stop before Play restarts DeadSound even if the hit sound is still
                         // playing.
                         audio.Stop();
@@ -353,9 +345,8 @@ public class RaidBossController : MonoBehaviour
                 
             //УДар от игрока
             case 5: {
-                    float afterPos = transform.position.y - 1.0f;
                     Vector3 vset = transform.position;
-                    vset.y = afterPos;
+                    vset.y = vset.y - 1.0f;
                     transform.position = vset;
                     Model_Zomb.SendMessage("AnimKill_Player");
                     break;
@@ -389,8 +380,7 @@ public class RaidBossController : MonoBehaviour
                                 StatusBot = 1;
 
                                 Vector3 v = transform.position;
-                                int pos_on_Z = -18;
-                                v.z = pos_on_Z;
+                                v.z = -18;
 
                                 transform.position = v;
 
@@ -403,7 +393,7 @@ public class RaidBossController : MonoBehaviour
                     else
                     {
 
-                        upItsDeadTime = upItsDeadTime - (Time.deltaTime);
+                        upItsDeadTime = upItsDeadTime - Time.deltaTime;
 
                         // Assumes Model_Zomb carries animate_zombie; otherwise anim is null and
                         // AnimGetUp throws.
@@ -420,8 +410,7 @@ public class RaidBossController : MonoBehaviour
                         {
                             transform.rotation = Quaternion.Euler(0, -92, 0);
                             Vector3 v = transform.position;
-                            int pos_on_Y = -50;
-                            v.y = pos_on_Y;
+                            v.y = -50;
                             transform.position = v;
 
                             // After recovery the speed uses agres / 20, slower growth than the /

@@ -18,18 +18,16 @@ public class SmoothFollow2D : MonoBehaviour
 	
 	public virtual void Start()
 	{
-		thisTransform = (transform);	
+		thisTransform = transform;
 	}
 	
 	public virtual void Update ()
 	{
-		var newX = Mathf.SmoothDamp(thisTransform.position.x, target.position.x, ref velocity.x, smoothTime);
 		var posX = thisTransform.position;
-posX.x = newX;
-thisTransform.position = posX;
-		var newY = Mathf.SmoothDamp(thisTransform.position.y, target.position.y, ref velocity.y, smoothTime);
+		posX.x = Mathf.SmoothDamp(posX.x, target.position.x, ref velocity.x, smoothTime);
+		thisTransform.position = posX;
 		var posY = thisTransform.position;
-posY.y = newY;
-thisTransform.position = posY;
+		posY.y = Mathf.SmoothDamp(posY.y, target.position.y, ref velocity.y, smoothTime);
+		thisTransform.position = posY;
 	}
 }

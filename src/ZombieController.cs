@@ -47,7 +47,7 @@ public class ZombieController : MonoBehaviour
         MaxSpeed = cZombies.speed_monsters;
         // MaxSpeed must hold a boxed float for this cast. If it is below 0.16, Random.Range still
         // returns a value between the two bounds.
-        Speed = (float)Random.Range(0.16f, (float)MaxSpeed); // Скорость бега 
+        Speed = Random.Range(0.16f, (float)MaxSpeed); // Скорость бега 
         DeadPlayerAnim = 100;
         transform.name = "Zombie"; //Name
 		// Boxed int 30..299; state 0 compares it to the frame counter with Equals.
@@ -148,11 +148,9 @@ public class ZombieController : MonoBehaviour
                     Model_Zomb.SendMessage("SetAnimWalk", Speed);
                     transform.Translate(0, (float)Speed, 0);
                     transform.rotation = Quaternion.Euler(0, 0, 0);
-                    float touchYpos = transform.position.y;
-                    float touchXpos = transform.position.x;
-                    if (!(touchYpos <= 28))
+                    if (!(transform.position.y <= 28))
                     {
-                        transform.position = new Vector3(touchXpos, 30, -10);
+                        transform.position = new Vector3(transform.position.x, 30, -10);
                         StatusBot = 2;
                     }
                     break;
@@ -186,9 +184,8 @@ public class ZombieController : MonoBehaviour
 
                     if (!(distance <= 4))
                     {
-                        float pos_on_X = transform.position.x + 0.5f;
                         Vector3 v = transform.position;
-                        v.x = pos_on_X;
+                        v.x = v.x + 0.5f;
                         transform.position = v;
                         transform.rotation = Quaternion.Euler(0, 90, 0);
                     }
@@ -196,9 +193,8 @@ public class ZombieController : MonoBehaviour
                     {
                         if (!(distance >= -4))
                         {
-                            float pos_on_X = transform.position.x - 0.5f;
                             Vector3 v = transform.position;
-                            v.x = pos_on_X;
+                            v.x = v.x - 0.5f;
                             transform.position = v;
                             transform.rotation = Quaternion.Euler(0, -90, 0);
                         }
@@ -225,14 +221,11 @@ public class ZombieController : MonoBehaviour
 
                     //Вывести за начало на 2д плоскость
 
-                    int pos_on_Z = -23;
                     Vector3 v = transform.position;
-                    v.z = pos_on_Z;
+                    v.z = -23;
                     transform.position = v;
-                    float afterPos = transform.position.y - 1.0f;
-
                     Vector3 vset = transform.position;
-                    vset.y = afterPos;
+                    vset.y = vset.y - 1.0f;
                     transform.position = vset;
 
                     transform.rotation = Quaternion.Euler(new Vector3(-40, 0, 0));
@@ -241,7 +234,7 @@ public class ZombieController : MonoBehaviour
                     {
 
                         audio.clip = DeadSound;
-                        audio.volume = Random.Range(0.4f, 0.9f); ;
+                        audio.volume = Random.Range(0.4f, 0.9f);
                         audio.Stop();
                         audio.Play();
                         dead_playing = true;
@@ -253,9 +246,8 @@ public class ZombieController : MonoBehaviour
             //УДар от игрока
             case 5:
                 {
-                    float afterPos = transform.position.y - 1.0f;
                     Vector3 vset = transform.position;
-                    vset.y = afterPos;
+                    vset.y = vset.y - 1.0f;
                     transform.position = vset;
                     Model_Zomb.SendMessage("AnimKill_Player");
                     // The collider turns off once knocked back, so later strikes and triggers

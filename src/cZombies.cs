@@ -209,11 +209,9 @@ ControllJava.StatusKirpich = 0;
  
 ControllJava.restart_player(); 
 
-int int1 = 0;
- 
 // Only x is reset to 0; y and z keep the player's last position.
 Vector3 playerPos = ControllJava.myTransform.position;
-playerPos.x = int1;
+playerPos.x = 0;
 
 ControllJava.myTransform.position = playerPos;
 ControllJava.myTransform.rotation = Quaternion.Euler(0, -180f, 0);  

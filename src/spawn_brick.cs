@@ -35,7 +35,7 @@ public class spawn_brick : MonoBehaviour
 					} else
 					{
 						respavn = 1;
-						br = (GameObject)  Instantiate(brick, (transform.position) , Quaternion.identity);
+						br = (GameObject)Instantiate(brick, transform.position, Quaternion.identity);
 						br.SendMessage("_setMyHost", transform);
 					}			
 			} 
