@@ -8,7 +8,7 @@ using Xunit;
 
 /// <summary>
 /// Plays the example's scenes through the engine stand-in, frame by frame with keys and taps, as a
-/// player does: one test a job of shared/JOBS.md, then the rules those jobs rest on.
+/// player does: one test for each thing the game does, then the rules those rest on.
 /// </summary>
 public class GameTests
 {
