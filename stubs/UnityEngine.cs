@@ -265,7 +265,7 @@ namespace UnityEngine
 	}
 
 	public enum WrapMode { Default, Loop, ClampForever }
-	public enum PlayMode { StopSameLayer, StopAll }
+	public enum PlayMode { StopAll }
 
 	public class AnimationState { public int layer; public float speed = 1; public WrapMode wrapMode; }
 
